@@ -1,7 +1,5 @@
 using UnityEngine;
-using UnityEngine.Analytics;
 using UnityEngine.UI;
-using UnityEngine.Advertisements;
 
 public class MainMenu : MonoBehaviour
 {
