@@ -50,7 +50,22 @@ public class dinoSelection : MonoBehaviour {
 
     public void navNext()
     {
-        
+        if(count==0)
+        {
+            count = 1;
+            groupLevls[0].SetActive(false);
+            groupLevls[1].SetActive(true);
+            groupLevls[2].SetActive(false);
+        }
+        else if(count ==1)
+        {
+            count = 2;
+            groupLevls[0].SetActive(false);
+            groupLevls[1].SetActive(false);
+            groupLevls[2].SetActive(true);
+        }
+        priceFun(count);
+        dinosourUnlockFun(count);
     }
     /// <summary>
     /// Prices: group 0 is free, group 1 costs 1200, group 2 costs 2000. Any other k leaves the
@@ -74,14 +89,37 @@ public class dinoSelection : MonoBehaviour {
         }
         GameObject.Find("Price").GetComponent<Text>().text = "" + price;
     }
+    /// <summary>
+    /// Buys the shown group for the price priceFun set, from the "coins" balance. Dinosour2 and
+    /// Dinosour3 are 0 while locked, and a purchase sets them to 2.
+    /// </summary>
     public void buyButton()
     {
-        
-
+        bool locked = (count == 1 && Preferences.Instance.Dinosour2 == 0) || (count == 2 && Preferences.Instance.Dinosour3 == 0);
+        if(locked && PlayerPrefs.GetInt("coins") >= price)
+        {
+            PlayerPrefs.SetInt("coins", PlayerPrefs.GetInt("coins") - price);
+            PlayerPrefs.Save();
+            GameObject.Find("coin").GetComponent<Text>().text = "" + PlayerPrefs.GetInt("coins");
+            if(count == 1)
+            {
+                Preferences.Instance.Dinosour2 = 2;
+            }
+            else
+            {
+                Preferences.Instance.Dinosour3 = 2;
+            }
+            dinosourUnlockFun(count);
+        }
     }
+    /// <summary>
+    /// Play for group 0 or a bought group, Buy otherwise.
+    /// </summary>
     void dinosourUnlockFun(int k)
     {
-        
+        bool bought = k == 0 || (k == 1 && Preferences.Instance.Dinosour2 != 0) || (k == 2 && Preferences.Instance.Dinosour3 != 0);
+        play.SetActive(bought);
+        buy.SetActive(!bought);
     }
     public void BackBtn()
     {
@@ -96,6 +134,6 @@ public class dinoSelection : MonoBehaviour {
     }
     public void GameQuit()
     {
-        
+        Application.Quit();
     }
 }

@@ -11,7 +11,7 @@ static class Game
 {
 	public static string Play (int scene, string commands, string prefs = null)
 	{
-		PlayerPrefs.FilePath = prefs ?? Prefs ("");
+		PlayerPrefs.FilePath = prefs ?? Prefs ();
 		typeof (GameManager).GetField ("instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue (null, null);
 		StringWriter output = new StringWriter ();
 		TextWriter console = Console.Out;
