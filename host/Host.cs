@@ -120,8 +120,8 @@ public static class Host
 				line.Append (" image " + (image.sprite != null ? image.sprite.name : "blank") + (image.color.a < 1 ? " alpha " + image.color.a.ToString ("0.##") : ""));
 			else if (component is Button button && !button.interactable)
 				line.Append (" locked");
-			else if (component is AudioSource audio && audio.isPlaying)
-				line.Append (" playing");
+			else if (component is AudioSource audio)
+				line.Append ((audio.isPlaying ? " playing" : "") + (audio.volume != 1 ? " volume " + audio.volume : ""));
 			else if (component is Renderer renderer && renderer.material.mainTextureOffset.y != 0)
 				line.Append (" texture offset " + renderer.material.mainTextureOffset);
 			else if (component.GetType ().GetMethod ("ToString").DeclaringType == component.GetType ())
