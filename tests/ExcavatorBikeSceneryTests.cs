@@ -6,12 +6,7 @@ using Xunit;
 
 public class ExcavatorBikeSceneryTests
 {
-	const string Start = "send GameManager HideInstruction\n";
-
-	static string PlayLevel (int level, string commands)
-	{
-		return Game.Play (2, "send LevelSelect PlayLevel " + level + "\nsend LevelSelect nextBtn\nwait 0.5\n" + Start + commands);
-	}
+	const string Start = Game.Start;
 
 	static bool Shown (string name)
 	{
@@ -55,11 +50,11 @@ public class ExcavatorBikeSceneryTests
 		Game.Play (3, Start + "set SliderToolTop 20\ntouch Hook Sand\nwait 0.1\n");
 		Assert.Equal (2, Game.Get<LevelManager> ("GameManager").Objectives);
 
-		PlayLevel (3, "touch Hook Sand\nleave Hook Sand\nset SliderToolTop 70\ntouch Hook TruckLoadingArea\nwait 0.3\n");
+		Game.PlayLevel (3, Start + "touch Hook Sand\nleave Hook Sand\nset SliderToolTop 70\ntouch Hook TruckLoadingArea\nwait 0.3\n");
 		Assert.True (GameManager.Instance.donewithDroping);
 		Assert.True (Shown ("LevelComplete"));
 
-		string output = PlayLevel (6, "touch Hook Sand\nwait 0.1\nshow\nset SliderToolTop 70\nwait 0.3\n");
+		string output = Game.PlayLevel (6, Start + "touch Hook Sand\nwait 0.1\nshow\nset SliderToolTop 70\nwait 0.3\n");
 		Assert.Contains ("\nlevel1Mat\n", output);
 		Assert.Contains ("  Pile\n", output);
 		Assert.True (Shown ("LevelFailed"));
@@ -68,12 +63,12 @@ public class ExcavatorBikeSceneryTests
 	[Fact]
 	public void TheCraneCarriesBricksToTheDumpOnLevelTwo ()
 	{
-		PlayLevel (2, "touch CraneHook Bricks\nwait 0.1\n");
+		Game.PlayLevel (2, Start + "touch CraneHook Bricks\nwait 0.1\n");
 		Assert.True (Shown ("CarriedBricks"));
 		Assert.False (Shown ("BrickBar1") || Shown ("BrickBar2"));
 		Assert.Equal (1, Game.Get<LevelManager> ("GameManager").Objectives);
 
-		PlayLevel (2, "touch CraneHook Bricks\nleave CraneHook Bricks\nset SliderToolTop 70\ntouch CraneHook DumpBounds\nwait 0.3\n");
+		Game.PlayLevel (2, Start + "touch CraneHook Bricks\nleave CraneHook Bricks\nset SliderToolTop 70\ntouch CraneHook DumpBounds\nwait 0.3\n");
 		Assert.False (Shown ("CarriedBricks"));
 		Assert.True (Shown ("LevelComplete"));
 	}
@@ -81,11 +76,11 @@ public class ExcavatorBikeSceneryTests
 	[Fact]
 	public void BricksGoOnTheTruckFromLevelFour ()
 	{
-		PlayLevel (4, "touch CraneHook Bricks\nleave CraneHook Bricks\nset SliderToolTop 70\ntouch CraneHook TruckLoadingArea\nwait 0.3\n");
+		Game.PlayLevel (4, Start + "touch CraneHook Bricks\nleave CraneHook Bricks\nset SliderToolTop 70\ntouch CraneHook TruckLoadingArea\nwait 0.3\n");
 		Assert.True (GameManager.Instance.donewithDroping);
 		Assert.True (Shown ("LevelComplete"));
 
-		PlayLevel (4, "touch CraneHook Bricks\nleave CraneHook Bricks\nset SliderToolTop 70\ntouch CraneHook DumpBounds\nwait 0.3\n");
+		Game.PlayLevel (4, Start + "touch CraneHook Bricks\nleave CraneHook Bricks\nset SliderToolTop 70\ntouch CraneHook DumpBounds\nwait 0.3\n");
 		Assert.True (Shown ("LevelFailed"));
 	}
 

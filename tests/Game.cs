@@ -27,6 +27,14 @@ static class Game
 		return output.ToString ();
 	}
 
+	public const string Start = "send GameManager HideInstruction\n";
+
+	/// <summary>Chooses the level in the level select and plays it with vehicle 0.</summary>
+	public static string PlayLevel (int level, string commands, string prefs = null)
+	{
+		return Play (2, "send LevelSelect PlayLevel " + level + "\nsend LevelSelect nextBtn\nwait 0.5\n" + commands, prefs);
+	}
+
 	/// <summary>A preferences file holding the given key=value lines.</summary>
 	public static string Prefs (params string[] lines)
 	{

@@ -6,14 +6,8 @@ using Xunit;
 
 public class TrainLevelTests
 {
-	const string Start = "send GameManager HideInstruction\n";
+	const string Start = Game.Start;
 	const string BothCoins = "touch Train0 Coin1\ntouch Train0 Coin2\nwait 0.3\n";
-
-	/// <summary>Chooses the level in the level select and plays it with vehicle 0.</summary>
-	static string PlayLevel (int level, string commands, string prefs = null)
-	{
-		return Game.Play (2, "send LevelSelect PlayLevel " + level + "\nsend LevelSelect nextBtn\nwait 0.5\n" + commands, prefs);
-	}
 
 	[Fact]
 	public void TheChosenVehicleAndLevelStartFrozenUntilTheInstructionIsHidden ()
@@ -101,7 +95,7 @@ public class TrainLevelTests
 	[Fact]
 	public void TheTimerCountsDownTurnsRedAndLosesAtZero ()
 	{
-		string output = PlayLevel (2, Start + "wait 44\nshow\nwait 15.3\n");
+		string output = Game.PlayLevel (2, Start + "wait 44\nshow\nwait 15.3\n");
 
 		Assert.Contains ("Timer \"00:15\" red", output);
 		Assert.Contains ("\nCountDown", output);
@@ -112,7 +106,7 @@ public class TrainLevelTests
 	[Fact]
 	public void TheTimerLosesNothingOnceTheObjectivesAreDone ()
 	{
-		string output = PlayLevel (2, Start + BothCoins + "wait 61\n");
+		string output = Game.PlayLevel (2, Start + BothCoins + "wait 61\n");
 
 		Assert.DoesNotContain ("LevelFailed", output);
 		Assert.Null (GameObject.Find ("LevelFailed"));
@@ -150,14 +144,14 @@ public class TrainLevelTests
 	public void OnlyBeatingTheHighestUnlockedLevelUnlocksTheNext ()
 	{
 		string prefs = Game.Prefs ("Level=3");
-		PlayLevel (2, Start + BothCoins, prefs);
+		Game.PlayLevel (2, Start + BothCoins, prefs);
 		Assert.Equal (3, Preferences.Instance.Level);
 
-		PlayLevel (3, Start + BothCoins, prefs);
+		Game.PlayLevel (3, Start + BothCoins, prefs);
 		Assert.Equal (4, Preferences.Instance.Level);
 		Assert.NotNull (GameObject.Find ("LevelComplete"));
 
-		PlayLevel (8, Start + BothCoins, Game.Prefs ("Level=8"));
+		Game.PlayLevel (8, Start + BothCoins, Game.Prefs ("Level=8"));
 		Assert.Equal (8, Preferences.Instance.Level);
 		Assert.NotNull (GameObject.Find ("FinalComplete"));
 		Assert.Null (GameObject.Find ("LevelComplete"));
@@ -199,12 +193,12 @@ public class TrainLevelTests
 	[Fact]
 	public void TheLevelEndButtonsRetryGoOnOrLeave ()
 	{
-		string retry = PlayLevel (5, Start + "send GameManager RetryLevel\nwait 0.1\n");
+		string retry = Game.PlayLevel (5, Start + "send GameManager RetryLevel\nwait 0.1\n");
 		Assert.Equal (2, retry.Split ("[scene] 3").Length - 1);
 		Assert.NotNull (GameObject.Find ("Level-5"));
 
 		Assert.Contains ("[scene] 2", Game.Play (3, Start + "send GameManager NextLevel\n"));
-		Assert.Single (Regex.Matches (PlayLevel (8, Start + "send GameManager NextLevel\n"), @"\[scene\] 2"));
+		Assert.Single (Regex.Matches (Game.PlayLevel (8, Start + "send GameManager NextLevel\n"), @"\[scene\] 2"));
 
 		string leave = Game.Play (3, "send GameManager exacavatorControls\nsend GameManager MainMenu\n");
 		Assert.Contains ("[ad] AdMob interstitial", leave);
