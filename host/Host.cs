@@ -113,7 +113,7 @@ public static class Host
 			if (component is Behaviour behaviour && !behaviour.enabled)
 				line.Append (" " + component.GetType ().Name + " off");
 			else if (component is Text text)
-				line.Append (" \"" + text.text + "\"" + (text.color.ToString () == Color.white.ToString () ? "" : " " + text.color));
+				line.Append (" \"" + text.text + "\"" + (text.color.Equals (Color.white) ? "" : " " + text.color));
 			else if (component is Slider slider)
 				line.Append (" slider " + slider.value);
 			else if (component is Image image)
