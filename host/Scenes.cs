@@ -30,16 +30,11 @@ public static class Scenes
 		return Make (name, parent, active, tag).AddComponent<T> ();
 	}
 
-	static Text Label (string name, GameObject parent = null, bool active = true)
-	{
-		return Make (name, parent, active).AddComponent<Text> ();
-	}
-
-	static GameObject[] Several (string name, int count, GameObject parent, bool active = true)
+	static GameObject[] Several (string name, int count, GameObject parent)
 	{
 		GameObject[] made = new GameObject[count];
 		for (int i = 0; i < count; i++)
-			made [i] = Make (name + i, parent, active);
+			made [i] = Make (name + i, parent);
 		return made;
 	}
 
@@ -55,7 +50,7 @@ public static class Scenes
 	static void MainMenuScene ()
 	{
 		Make ("MainMenu").AddComponent<MainMenu> ().game_identifier = "com.example.indian.railway.train.simulator";
-		Label ("coin");
+		With<Text> ("coin");
 	}
 
 	static void VehiclesScene ()
@@ -67,8 +62,8 @@ public static class Scenes
 		selection.Load_Screen = LoadingScreen (shop);
 		selection.buy = Make ("Buy", shop, false);
 		selection.play = Make ("Play", shop);
-		Label ("coin");
-		Label ("Price").text = "0";
+		With<Text> ("coin");
+		With<Text> ("Price").text = "0";
 		Make ("Camera").transform.position = new Vector3 (224.53f, 23.21f, 339.34f);
 	}
 
@@ -81,13 +76,13 @@ public static class Scenes
 		for (int level = 1; level <= 8; level++)
 		{
 			select.LevelButtons.Add (Make ("Level" + level, menu).AddComponent<Button> ());
-			Text description = Label ("Desc" + level, menu, false);
+			Text description = With<Text> ("Desc" + level, menu, false);
 			description.text = "Level " + level + ": pick the passengers up and drop them at the next station";
 			select.DescArr [level - 1] = description.gameObject;
 		}
 		select.Load_Screen = LoadingScreen (menu);
 		select.FillBar = Make ("FillBar", menu).AddComponent<Slider> ();
-		Label ("coin");
+		With<Text> ("coin");
 	}
 
 	static void GroupShopScene ()
@@ -97,8 +92,8 @@ public static class Scenes
 		selection.groupLevls = new[] { Make ("Group1", shop, false), Make ("Group2", shop, false), Make ("Group3", shop, false) };
 		selection.buy = Make ("Buy", shop, false);
 		selection.play = Make ("Play", shop);
-		Label ("coin");
-		Label ("Price");
+		With<Text> ("coin");
+		With<Text> ("Price");
 	}
 
 	static void GameScene ()
@@ -153,9 +148,9 @@ public static class Scenes
 		}
 
 		Game_Dialogues dialogues = manager.Game_Elements = new Game_Dialogues ();
-		dialogues.Timer_txt = Label ("Timer");
+		dialogues.Timer_txt = With<Text> ("Timer");
 		dialogues.Timer = dialogues.Timer_txt.gameObject;
-		dialogues.InstructionText = Label ("Instruction", null, false);
+		dialogues.InstructionText = With<Text> ("Instruction", null, false);
 		dialogues.Instruction_Panel = dialogues.InstructionText.gameObject;
 		dialogues.LevelFailed = Make ("LevelFailed", null, false);
 		dialogues.LevelComplete = Make ("LevelComplete", null, false);
@@ -184,8 +179,8 @@ public static class Scenes
 		manager.truck.AddComponent<BoxCollider> ();
 
 		foreach (string name in new[] { "coin", "Alert", "RemainingDist", "MaxSpeed", "Speed" })
-			Label (name);
-		Label ("warningalert").enabled = false;
+			With<Text> (name);
+		With<Text> ("warningalert").enabled = false;
 		Make ("Alert (1)").transform.localScale = new Vector3 (0, 1, 1);
 		With<Slider> ("SliderForTrainSpeed");
 		With<craneControls> ("TrainControls");
