@@ -132,10 +132,10 @@ public class LevelManager : MonoBehaviour
 		GameObject.Find ("TrainEngineSound").GetComponent<AudioSource> ().volume = 0.2f;
 		 // Update measures the remaining distance to the object with this name. It becomes
 		 // "DropPassengers" after the first pickup.
-		 tempStr = "PickPassengers";
+		 nextStation = "PickPassengers";
 			StartCoroutine (RandomMaxSpeed ());
 	}
-	int tempNo;
+	int maxSpeedShown;
 	IEnumerator enableSnow(){
 		yield return new WaitForSeconds (4f);
 			snowParticle.SetActive (true);
@@ -152,23 +152,23 @@ public class LevelManager : MonoBehaviour
 		switch (randomNo) {
 		case 0:
 			GameManager.Instance.sliderTempNo = 21.5f;
-			tempNo = 120;
+			maxSpeedShown = 120;
 			break;
 		case 1:
 			GameManager.Instance.sliderTempNo = 13.5f;
-			tempNo = 80;
+			maxSpeedShown = 80;
 			break;
 		case 2:
 			GameManager.Instance.sliderTempNo = 25.5f;
-			tempNo = 140;
+			maxSpeedShown = 140;
 			break;
 		case 3:
 			GameManager.Instance.sliderTempNo = 25.5f;
-			tempNo = 140;
+			maxSpeedShown = 140;
 			break;
 		}
 		if (GameObject.Find ("MaxSpeed") != null) {
-			GameObject.Find ("MaxSpeed").GetComponent<UnityEngine.UI.Text> ().text = "" + tempNo;
+			GameObject.Find ("MaxSpeed").GetComponent<UnityEngine.UI.Text> ().text = "" + maxSpeedShown;
 
 		}
 		StartCoroutine (RandomMaxSpeed ());
@@ -240,20 +240,20 @@ public class LevelManager : MonoBehaviour
 	}
 
 
-	int counterTemp=0;
+	int cameraView=0;
 	/// <summary>
 	/// Two-state toggle between dashboard and main camera. CameraEngine is turned off in both
 	/// states.
 	/// </summary>
 	public void cameraSwitchBtn(){
-		if (counterTemp == 0) {
-			counterTemp = 1;
+		if (cameraView == 0) {
+			cameraView = 1;
 			GameObject.Find ("CameraEngine").GetComponent<Camera> ().enabled = false;
 			GameObject.Find ("MainCamera").GetComponent<Camera> ().enabled = false;
 			GameObject.Find ("CameraDashBoard").GetComponent<Camera> ().enabled = true;
 		
-		} else if (counterTemp == 1) {
-			counterTemp = 0;
+		} else if (cameraView == 1) {
+			cameraView = 0;
 			GameObject.Find ("CameraEngine").GetComponent<Camera> ().enabled = false;
 			GameObject.Find ("MainCamera").GetComponent<Camera> ().enabled = true;
 			GameObject.Find ("CameraDashBoard").GetComponent<Camera> ().enabled = false;
@@ -265,11 +265,11 @@ public class LevelManager : MonoBehaviour
 
 
 
-	string tempStr;
+	string nextStation;
 	void Update()
 	{
-		// An object named tempStr and one named TrainEngine must exist in the scene every frame.
-		float distance =Vector3.Distance( GameObject.Find ("TrainEngine").transform.position, GameObject.Find(tempStr).transform.position);
+		// An object named nextStation and one named TrainEngine must exist in the scene every frame.
+		float distance =Vector3.Distance( GameObject.Find ("TrainEngine").transform.position, GameObject.Find(nextStation).transform.position);
 		if (GameObject.Find ("RemainingDist") != null) {
 			// Rounds up, e.g. 12.1 units shows as 13.
 			GameObject.Find ("RemainingDist").GetComponent<UnityEngine.UI.Text> ().text = "   "+Mathf.CeilToInt (distance);
@@ -405,7 +405,7 @@ public class LevelManager : MonoBehaviour
 			DestinationCount ++;
 		
 		if (DestinationCount == 1) {
-			tempStr = "DropPassengers";
+			nextStation = "DropPassengers";
 			iTween.ScaleTo (GameObject.Find("Alert (1)"), iTween.Hash ("x", 1f, "time", 1f, "oncomplete", "disablePopup", "oncompletetarget", this.gameObject));
 			GameObject.Find("Alert").GetComponent<UnityEngine.UI.Text>().text =  "Passengers are getting late, drop them on time";
 		}
