@@ -166,11 +166,11 @@ public class keyboardControls : MonoBehaviour
 		GameObject.Find ("rigid_bike").SendMessage ("brakeDisable");
         outsideControls.Vertical = 0;
 		brake = true;
-		// Releasing reverse holds the rear brake for 0.3 seconds; abc clears it afterwards.
-		StartCoroutine (abc ());
+		// Releasing reverse holds the rear brake for 0.3 seconds; releaseRearBrake clears it afterwards.
+		StartCoroutine (releaseRearBrake ());
 	}
 
-	IEnumerator abc()
+	IEnumerator releaseRearBrake()
 	{
 		yield return new WaitForSeconds (0.3f);
 		brake = false;
