@@ -57,13 +57,13 @@ public class keyboardControls : MonoBehaviour
 			// lock.
 			if (right)
 			{
-				outsideControls.Horizontal = outsideControls.Horizontal += 0.1f;
+				outsideControls.Horizontal += 0.1f;
 				if (outsideControls.Horizontal > 1)
 					outsideControls.Horizontal = 1;
 			}
 			if (left)
 			{
-				outsideControls.Horizontal = outsideControls.Horizontal -= 0.1f;
+				outsideControls.Horizontal -= 0.1f;
 				if (outsideControls.Horizontal < -1)
 					outsideControls.Horizontal = -1;
 			}
