@@ -89,9 +89,10 @@ public class bricksController : MonoBehaviour {
 			}
 
 			// In levels 4, 5, 7 and 8, raising the top slider past 60 away from the loading area
-			// after pickup loses the level.
-			if(!other.gameObject.CompareTag("TruckLoadingArea") && GameObject.Find("SliderToolTop").GetComponent<UnityEngine.UI.Slider>().value > 60f && once == true){
+			// after pickup and before the drop loses the level.
+			if(!other.gameObject.CompareTag("TruckLoadingArea") && GameObject.Find("SliderToolTop").GetComponent<UnityEngine.UI.Slider>().value > 60f && once == true && destCheck == false){
 
+				destCheck = true;
 				bricks.SetActive(false);
 				GameManager.Instance.GameStatus = "Loose";
 

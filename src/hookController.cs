@@ -64,10 +64,11 @@ public class hookController : MonoBehaviour
                 GameObject.Find("GameManager").SendMessage("destinationActivated");
 
             }
-            // While carrying sand (once true), raising SliderToolTop above 60 over any other
-            // collider loses the level.
-            if (!(other.gameObject.CompareTag("TruckLoadingArea")) && GameObject.Find("SliderToolTop").GetComponent<Slider>().value > 60 && once == true)
+            // While carrying sand (once true) and before the drop, raising SliderToolTop above 60
+            // over any other collider loses the level.
+            if (!(other.gameObject.CompareTag("TruckLoadingArea")) && GameObject.Find("SliderToolTop").GetComponent<Slider>().value > 60 && once == true && destCheck == false)
             {
+                destCheck = true;
                 GameObject.Find("level1Mat").GetComponent<MeshRenderer>().enabled = false;
                 GameManager.Instance.GameStatus = "Loose";
                 GameObject.Find("pickdropmp3").GetComponent<AudioSource>().Play();

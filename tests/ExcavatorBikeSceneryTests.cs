@@ -50,14 +50,16 @@ public class ExcavatorBikeSceneryTests
 		Game.Play (3, Start + "set SliderToolTop 20\ntouch Hook Sand\nwait 0.1\n");
 		Assert.Equal (2, Game.Get<LevelManager> ("GameManager").Objectives);
 
-		Game.PlayLevel (3, Start + "touch Hook Sand\nleave Hook Sand\nset SliderToolTop 70\ntouch Hook TruckLoadingArea\nwait 0.3\n");
+		Game.PlayLevel (3, Start + "touch Hook Sand\nleave Hook Sand\nset SliderToolTop 70\ntouch Hook TruckLoadingArea\nwait 0.3\ntouch Hook DumpBounds\nwait 0.3\n");
 		Assert.True (GameManager.Instance.donewithDroping);
 		Assert.True (Shown ("LevelComplete"));
+		Assert.False (Shown ("LevelFailed"));
 
 		string output = Game.PlayLevel (6, Start + "touch Hook Sand\nwait 0.1\nshow\nset SliderToolTop 70\nwait 0.3\n");
 		Assert.Contains ("\nlevel1Mat\n", output);
 		Assert.Contains ("  Pile\n", output);
 		Assert.True (Shown ("LevelFailed"));
+		Assert.Equal (2, output.Split ("[sound] pickdropmp3").Length - 1);
 	}
 
 	[Fact]
@@ -76,12 +78,14 @@ public class ExcavatorBikeSceneryTests
 	[Fact]
 	public void BricksGoOnTheTruckFromLevelFour ()
 	{
-		Game.PlayLevel (4, Start + "touch CraneHook Bricks\nleave CraneHook Bricks\nset SliderToolTop 70\ntouch CraneHook TruckLoadingArea\nwait 0.3\n");
+		Game.PlayLevel (4, Start + "touch CraneHook Bricks\nleave CraneHook Bricks\nset SliderToolTop 70\ntouch CraneHook TruckLoadingArea\nwait 0.3\ntouch CraneHook DumpBounds\nwait 0.3\n");
 		Assert.True (GameManager.Instance.donewithDroping);
 		Assert.True (Shown ("LevelComplete"));
+		Assert.False (Shown ("LevelFailed"));
 
-		Game.PlayLevel (4, Start + "touch CraneHook Bricks\nleave CraneHook Bricks\nset SliderToolTop 70\ntouch CraneHook DumpBounds\nwait 0.3\n");
+		string output = Game.PlayLevel (4, Start + "touch CraneHook Bricks\nleave CraneHook Bricks\nset SliderToolTop 70\ntouch CraneHook DumpBounds\nwait 0.3\n");
 		Assert.True (Shown ("LevelFailed"));
+		Assert.Equal (2, output.Split ("[sound] pickdropmp3").Length - 1);
 	}
 
 	[Fact]
