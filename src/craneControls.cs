@@ -33,15 +33,16 @@ public class craneControls : MonoBehaviour {
 			
 			sliderValue = GameObject.Find ("SliderForTrainSpeed").GetComponent<Slider> ().value;
 
-			// While the slider is above sliderTempNo, every frame queues another gameover 3 s
-			// later. Going back below the limit cancels all of them.
+			// While the slider is above sliderTempNo, a gameover is queued 3 s later unless one
+			// already is. Going back below the limit cancels it.
 			if (sliderValue > GameManager.Instance.sliderTempNo) {
 				
 				GameObject.Find ("warningalert").GetComponent<Text> ().enabled = true;
 				
 				GameObject.Find ("Speed").GetComponent<Text> ().color = Color.red;
 				
-				Invoke ("gameover", 3f);
+				if (!IsInvoking ("gameover"))
+					Invoke ("gameover", 3f);
 			} else {
 				
 				GameObject.Find ("warningalert").GetComponent<Text> ().enabled = false;

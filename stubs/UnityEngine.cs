@@ -132,6 +132,11 @@ namespace UnityEngine
 			Engine.invokes.Add (new Engine.Call { owner = this, method = methodName, at = Engine.time + time, rate = repeatRate });
 		}
 
+		public bool IsInvoking (string methodName)
+		{
+			return Engine.invokes.Exists (c => c.owner == this && c.method == methodName && !c.cancelled);
+		}
+
 		public void CancelInvoke ()
 		{
 			Engine.invokes.ForEach (c => c.cancelled |= c.owner == this);
